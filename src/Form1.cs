@@ -634,11 +634,8 @@ namespace PresenceLock
                             {
                                 uitbTimeout.Text = formatdata[2].ToString();
                             }
-                            // Only an off flag changes the switch. A 1 leaves it as it was.
-                            if (formatdata[3] == 0)
-                            {
-                                uiSWOnOff.Active = false;
-                            }
+                            // The switch takes the file's state: 0 is off, anything else on.
+                            uiSWOnOff.Active = formatdata[3] != 0;
 
                             // Capture is stopped and both lists and boxes are emptied before the
                             // file's keys are appended.

@@ -50,7 +50,7 @@ namespace PresenceLock
         public void InstallHook(ProcessKeyHandle clientMethod)
         {
             callback = clientMethod;
-            installThread = SynchronizationContext.Current ?? new WindowsFormsSynchronizationContext();
+            installThread = new WindowsFormsSynchronizationContext();
             hookProc = KeyboardHookProc;
             hookHandle = SetWindowsHookEx(WH_KEYBOARD_LL, hookProc, Marshal.GetHINSTANCE(typeof(KeyboardHookLib).Module), 0);
         }

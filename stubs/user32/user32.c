@@ -1,10 +1,11 @@
 /*
  * Stand-in for the Windows user32 calls of a low-level keyboard hook (SetWindowsHookEx,
- * CallNextHookEx, UnhookWindowsHookEx), for Mono on X11. Installing starts a thread that watches
- * key presses on the X display named by DISPLAY through the X RECORD extension and calls the hook
- * procedure with nCode 0, WM_KEYDOWN and the KBDLLHOOKSTRUCT that Windows would report for that
- * key on a US keyboard. It cannot swallow keys: what the hook procedure returns is ignored, and
- * every key still reaches the window that has the focus.
+ * CallNextHookEx, UnhookWindowsHookEx), for Mono on X11. Installing starts watching key presses
+ * on the X display named by DISPLAY through the X RECORD extension, on a thread of its own, and
+ * each press calls the hook procedure with nCode 0, WM_KEYDOWN and the KBDLLHOOKSTRUCT that Windows
+ * would report for that key on a US keyboard; unhooking stops the watching. It cannot swallow
+ * keys: what the hook procedure returns is ignored, and every key still reaches the window that
+ * has the focus.
  */
 #include <pthread.h>
 #include <stdint.h>
@@ -24,12 +25,13 @@ typedef struct {
 
 typedef int (*HOOKPROC)(int nCode, intptr_t wParam, intptr_t lParam);
 
-typedef struct {
-    Display *control, *data;
-    XRecordContext context;
-    HOOKPROC proc;
-    volatile int active;
-} Hook;
+/* One watcher serves every hook: its thread, once started, stays for the life of the process,
+ * because the runtime that the hook procedure calls into keeps track of the threads that call it. */
+static Display *control, *data;
+static XRecordContext context;
+static pthread_mutex_t lock = PTHREAD_MUTEX_INITIALIZER;
+static pthread_cond_t hooked = PTHREAD_COND_INITIALIZER;
+static HOOKPROC volatile installed;
 
 /* Virtual-key codes of the keys sent without an E0 prefix, by set-1 scan code (the X keycode less 8). */
 static const unsigned char plain_vk[0x59] = {
@@ -87,27 +89,33 @@ static int describe(int keycode, KBDLLHOOKSTRUCT *key)
     return 1;
 }
 
-static void on_record(XPointer closure, XRecordInterceptData *data)
+static void on_record(XPointer closure, XRecordInterceptData *record)
 {
-    Hook *hook = (Hook *)closure;
-    if (data->category == XRecordFromServer && hook->active) {
-        unsigned char *event = data->data;
+    (void)closure;
+    HOOKPROC proc = installed;
+    if (record->category == XRecordFromServer && proc) {
+        unsigned char *event = record->data;
         KBDLLHOOKSTRUCT key = { 0 };
         if ((event[0] & 0x7F) == KeyPress && describe(event[1], &key)) {
-            key.time = data->server_time;
-            hook->proc(0, WM_KEYDOWN, (intptr_t)&key);
+            key.time = record->server_time;
+            proc(0, WM_KEYDOWN, (intptr_t)&key);
         }
     }
-    XRecordFreeData(data);
+    XRecordFreeData(record);
 }
 
 static void *watch(void *arg)
 {
-    Hook *hook = arg;
-    /* Returns once UnhookWindowsHookEx disables the context. */
-    XRecordEnableContext(hook->data, hook->context, on_record, (XPointer)hook);
-    XCloseDisplay(hook->data);
-    free(hook);
+    (void)arg;
+    for (;;) {
+        pthread_mutex_lock(&lock);
+        while (!installed) {
+            pthread_cond_wait(&hooked, &lock);
+        }
+        pthread_mutex_unlock(&lock);
+        /* Returns once UnhookWindowsHookEx disables the context. */
+        XRecordEnableContext(data, context, on_record, NULL);
+    }
     return NULL;
 }
 
@@ -118,28 +126,31 @@ void *SetWindowsHookEx(int idHook, HOOKPROC proc, void *module, int threadId)
     if (idHook != WH_KEYBOARD_LL) {
         return NULL;
     }
-    Hook *hook = calloc(1, sizeof *hook);
-    hook->control = XOpenDisplay(NULL);
-    hook->data = XOpenDisplay(NULL);
-    if (!hook->control || !hook->data) {
-        if (hook->control) XCloseDisplay(hook->control);
-        if (hook->data) XCloseDisplay(hook->data);
-        free(hook);
-        return NULL;
+    if (!control) {
+        control = XOpenDisplay(NULL);
+        data = XOpenDisplay(NULL);
+        if (!control || !data) {
+            if (control) XCloseDisplay(control);
+            if (data) XCloseDisplay(data);
+            control = data = NULL;
+            return NULL;
+        }
+        XRecordRange *range = XRecordAllocRange();
+        range->device_events.first = KeyPress;
+        range->device_events.last = KeyPress;
+        XRecordClientSpec clients = XRecordAllClients;
+        context = XRecordCreateContext(control, 0, &clients, 1, &range, 1);
+        XFree(range);
+        XSync(control, False);
+        pthread_t thread;
+        pthread_create(&thread, NULL, watch, NULL);
+        pthread_detach(thread);
     }
-    XRecordRange *range = XRecordAllocRange();
-    range->device_events.first = KeyPress;
-    range->device_events.last = KeyPress;
-    XRecordClientSpec clients = XRecordAllClients;
-    hook->context = XRecordCreateContext(hook->control, 0, &clients, 1, &range, 1);
-    XFree(range);
-    XSync(hook->control, False);
-    hook->proc = proc;
-    hook->active = 1;
-    pthread_t thread;
-    pthread_create(&thread, NULL, watch, hook);
-    pthread_detach(thread);
-    return hook;
+    pthread_mutex_lock(&lock);
+    installed = proc;
+    pthread_cond_signal(&hooked);
+    pthread_mutex_unlock(&lock);
+    return (void *)&installed;
 }
 
 int CallNextHookEx(void *hhk, int nCode, intptr_t wParam, intptr_t lParam)
@@ -151,16 +162,15 @@ int CallNextHookEx(void *hhk, int nCode, intptr_t wParam, intptr_t lParam)
     return 0;
 }
 
-/* Does not wait for the thread, which may be inside the hook procedure waiting for the caller's thread. */
+/* Stops the watching; the thread then waits for the next hook. It does not wait for the thread,
+ * which may be inside the hook procedure waiting for the caller's thread. */
 int UnhookWindowsHookEx(void *hhk)
 {
-    Hook *hook = hhk;
-    Display *control = hook->control;
-    XRecordContext context = hook->context;
-    hook->active = 0;
-    /* From here on the thread may free hook. */
+    (void)hhk;
+    pthread_mutex_lock(&lock);
+    installed = NULL;
+    pthread_mutex_unlock(&lock);
     XRecordDisableContext(control, context);
-    XRecordFreeContext(control, context);
-    XCloseDisplay(control);
+    XSync(control, False);
     return 1;
 }

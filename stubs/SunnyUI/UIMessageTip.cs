@@ -15,12 +15,12 @@ namespace Sunny.UI
             StartPosition = FormStartPosition.Manual;
             Label label = new Label();
             label.Text = text;
-            label.AutoSize = true;
-            label.MaximumSize = new Size(300, 0);
+            label.Dock = DockStyle.Fill;
             label.Padding = new Padding(8);
             label.BackColor = Color.LightYellow;
             Controls.Add(label);
-            Size = label.PreferredSize;
+            Size textSize = TextRenderer.MeasureText(text, label.Font, new Size(300, 0), TextFormatFlags.WordBreak);
+            ClientSize = new Size(textSize.Width + 20, textSize.Height + 20);
             Rectangle over = ActiveForm != null ? ActiveForm.Bounds : Screen.PrimaryScreen.WorkingArea;
             Location = new Point(over.X + (over.Width - Width) / 2, over.Y + (over.Height - Height) / 2);
             Timer timer = new Timer();

@@ -130,7 +130,7 @@ namespace PresenceLock.Tests
         public static void Press(string keys)
         {
             Run("xdotool", "key --delay 50 " + keys);
-            Pump(500);
+            Pump(1000);
         }
 
         public List<int> HidCodes(string list)

@@ -138,7 +138,7 @@ namespace USB
             }
             try
             {
-                if (!SendCommand(cmd, cmd.Length, out byte[] rev_data, out int retValue))
+                if (!SendCommand(cmd, cmd.Length, out byte[] rev_data, out _))
                 {
                     return -2;
                 }

@@ -90,10 +90,7 @@ namespace PresenceLock.Tests
         /// </summary>
         public string Click(string button)
         {
-            foreach (UIMessageTip old in Application.OpenForms.OfType<UIMessageTip>().ToList())
-            {
-                old.Close();
-            }
+            CloseTips();
             Get<Button>(button).PerformClick();
             Pump(100);
             return LastTip();
@@ -139,6 +136,14 @@ namespace PresenceLock.Tests
                 .Select(key => (int)key.GetType().GetProperty("hid_code").GetValue(key)).ToList();
         }
 
+        private static void CloseTips()
+        {
+            foreach (UIMessageTip tip in Application.OpenForms.OfType<UIMessageTip>().ToList())
+            {
+                tip.Close();
+            }
+        }
+
         public static void Pump(int milliseconds)
         {
             DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
@@ -162,10 +167,7 @@ namespace PresenceLock.Tests
             // Stops a capture left running, which would otherwise keep the hook on the closed form.
             Get<CheckBox>("cbWalkAway").Checked = false;
             Get<CheckBox>("cbWakeUp").Checked = false;
-            foreach (UIMessageTip tip in Application.OpenForms.OfType<UIMessageTip>().ToList())
-            {
-                tip.Close();
-            }
+            CloseTips();
             Form.Close();
             Form.Dispose();
         }

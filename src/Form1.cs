@@ -598,7 +598,7 @@ namespace PresenceLock
                 try
                 {
                     //Use Stream to read files.
-                    using (FileStream fs = new FileStream(dlg.FileName, FileMode.Open))
+                    using (FileStream fs = new FileStream(dlg.FileName, FileMode.Open, FileAccess.Read))
                     {
                         using (var reader = new BinaryReader(fs))
                         {
@@ -627,7 +627,8 @@ namespace PresenceLock
                                 return;
                             }
 
-                            uicbDistance.SelectedIndex = formatdata[1];
+                            // 255 is how saving stores "no distance chosen", and it loads as such.
+                            uicbDistance.SelectedIndex = formatdata[1] == 0xFF ? -1 : formatdata[1];
                             // 0xFF marks a timeout that was not saved, and the text box keeps its
                             // current value.
                             if (formatdata[2] != 0xFF)
@@ -652,9 +653,8 @@ namespace PresenceLock
 
                             int key = 0;
                             // Entries are 8 bytes each, read until a 4-byte 255. If the file ends
-                            // before the terminator, BitConverter throws. The outer catch only
-                            // writes to the console, so fields set up to that point keep their
-                            // loaded values.
+                            // before the terminator, BitConverter throws. The outer catch shows
+                            // the error, and fields set up to that point keep their loaded values.
                             while ((key = BitConverter.ToInt32(reader.ReadBytes(4), 0)) != 0xFF)
                             {
                                 CaptureKey newKey = new CaptureKey();
@@ -683,7 +683,7 @@ namespace PresenceLock
                                 if (Convert.ToSingle(strSoftVer) >= 1.5)
                                 {
                                     formatdata = reader.ReadBytes(4);
-                                    uicbOS.SelectedIndex = formatdata[0];
+                                    uicbOS.SelectedIndex = formatdata[0] == 0xFF ? -1 : formatdata[0];
                                 }
                             }
                         }
@@ -691,7 +691,7 @@ namespace PresenceLock
                 }
                 catch (Exception ex)
                 {
-                    Console.Write(ex.Message);
+                    UIMessageTip.Show(String.Format("Load failed: {0}", ex.Message), null, 3000, false);
                 }
             }
         }
@@ -794,9 +794,9 @@ namespace PresenceLock
         /// </summary>
         private void uiBntGetCurrentCfg_Click(object sender, EventArgs e)
         {
+            USB.HYHID USBCommandProccess = new USB.HYHID();
             try
             {
-                USB.HYHID USBCommandProccess = new USB.HYHID();
                 if (USBCommandProccess.HY_InitHID_PresenceLock())
                 {
                     byte[] cmd = new byte[1];
@@ -806,12 +806,13 @@ namespace PresenceLock
                     if (USBCommandProccess.SendCommand(cmd, cmd.Length, out byte[] rev_data, out retValue) == false)
                     {
                         UIMessageTip.Show("Fail to send command to the device", null, 3000, false);
+                        USBCommandProccess.HY_CloseHID();
                         return;
                     }
 
                     if (rev_data[1] != 0x00)
                     {
-                        UIMessageTip.Show(String.Format("Return:0x{0:X2}", 0x0A), null, 3000, false);
+                        UIMessageTip.Show(String.Format("Return:0x{0:X2}", rev_data[1]), null, 3000, false);
                     }
                     else
                     {
@@ -837,10 +838,8 @@ namespace PresenceLock
 
                             CaptureKey newKey= new CaptureKey();
                             newKey.hid_code = rev_data[i];
-                            // vk_code comes from a reverse lookup in the scan-code table. First
-                            // throws if the HID code is not a value there, and the outer catch
-                            // then ends the method without a message.
-                            newKey.vk_code = hidConversion.dic.First(x => x.Value == rev_data[i]).Key;
+                            // vk_code is the virtual-key code of the HID code, as a capture stores it.
+                            newKey.vk_code = HIDToKeysConverter.HIDCodeToKey(rev_data[i]);
                             hidListWalkAway.Add(newKey);
                             richTextWalkAway.AppendText(keyValueToString(HIDToKeysConverter.HIDCodeToKey(rev_data[i])));
                             i++;
@@ -859,7 +858,7 @@ namespace PresenceLock
 
                             CaptureKey newKey = new CaptureKey();
                             newKey.hid_code = rev_data[i];
-                            newKey.vk_code = hidConversion.dic.First(x => x.Value == rev_data[i]).Key;
+                            newKey.vk_code = HIDToKeysConverter.HIDCodeToKey(rev_data[i]);
                             hidListWakeUp.Add(newKey);
                             richTextWakeUp.AppendText(keyValueToString(HIDToKeysConverter.HIDCodeToKey(rev_data[i])));
                             i++;
@@ -883,6 +882,8 @@ namespace PresenceLock
             }
             catch (Exception)
             {
+                USBCommandProccess.HY_CloseHID();
+                UIMessageTip.Show(String.Format("Get config failed."), null, 3000, false);
             }
         }
 

@@ -50,6 +50,33 @@ namespace PresenceLock.Tests
         }
 
         [Fact]
+        public void ConfigSavedWithNothingChosenLoadsWhileOpenForReadingElsewhere()
+        {
+            AppDriver.OnUiThread(() =>
+            {
+                string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".cfg");
+                using (AppDriver app = new AppDriver())
+                {
+                    app.Get<UITextBox>("uitbTimeout").Text = "30";
+                    app.Get<UISwitch>("uiSWOnOff").Active = false;
+                    Assert.Equal("Success", app.ClickAndAnswer("uiBntSaveCfg", SaveTitle, file));
+
+                    app.Get<UITextBox>("uitbTimeout").Text = "";
+                    app.Get<UISwitch>("uiSWOnOff").Active = true;
+                    using (new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.Read))
+                    {
+                        Assert.Null(app.ClickAndAnswer("uiBntLoadCfg", LoadTitle, file));
+                    }
+                    Assert.Equal(-1, app.Get<UIComboBox>("uicbOS").SelectedIndex);
+                    Assert.Equal(-1, app.Get<UIComboBox>("uicbDistance").SelectedIndex);
+                    Assert.Equal("30", app.Get<UITextBox>("uitbTimeout").Text);
+                    Assert.False(app.Get<UISwitch>("uiSWOnOff").Active);
+                }
+                File.Delete(file);
+            });
+        }
+
+        [Fact]
         public void FileNotStartingWith0xACIsRefused()
         {
             AppDriver.OnUiThread(() =>

@@ -841,7 +841,7 @@ namespace PresenceLock
                             // vk_code is the virtual-key code of the HID code, as a capture stores it.
                             newKey.vk_code = HIDToKeysConverter.HIDCodeToKey(rev_data[i]);
                             hidListWalkAway.Add(newKey);
-                            richTextWalkAway.AppendText(keyValueToString(HIDToKeysConverter.HIDCodeToKey(rev_data[i])));
+                            richTextWalkAway.AppendText(keyValueToString(newKey.vk_code));
                             i++;
                         }
 
@@ -860,7 +860,7 @@ namespace PresenceLock
                             newKey.hid_code = rev_data[i];
                             newKey.vk_code = HIDToKeysConverter.HIDCodeToKey(rev_data[i]);
                             hidListWakeUp.Add(newKey);
-                            richTextWakeUp.AppendText(keyValueToString(HIDToKeysConverter.HIDCodeToKey(rev_data[i])));
+                            richTextWakeUp.AppendText(keyValueToString(newKey.vk_code));
                             i++;
                         }
 
@@ -883,7 +883,7 @@ namespace PresenceLock
             catch (Exception)
             {
                 USBCommandProccess.HY_CloseHID();
-                UIMessageTip.Show(String.Format("Get config failed."), null, 3000, false);
+                UIMessageTip.Show("Get config failed.", null, 3000, false);
             }
         }
 

@@ -437,11 +437,11 @@ namespace PresenceLock
                 // plain success.
                 if (uicbDistance.SelectedIndex == 4)
                 {
-                    UIMessageTip.Show(String.Format("Please place your hands and body one feet away from the keyboard and wait for the LED to stop flashing. Thank you!"), null, 3000, false);
+                    UIMessageTip.Show("Please place your hands and body one feet away from the keyboard and wait for the LED to stop flashing. Thank you!", null, 3000, false);
                 }
                 else
                 {
-                    UIMessageTip.Show(String.Format("Success"));
+                    UIMessageTip.Show("Success");
                 }
             }
             else
@@ -617,8 +617,7 @@ namespace PresenceLock
 
                             }
 
-                            byte[] formatdata = new byte[4];
-                            formatdata = reader.ReadBytes(4);
+                            byte[] formatdata = reader.ReadBytes(4);
                             // Only the first byte is checked, and 0xAC is what saving writes
                             // there. Any other value rejects the file before the form is touched.
                             if (formatdata[0] != 0xAC)
@@ -779,7 +778,7 @@ namespace PresenceLock
                 }
                 catch (Exception)
                 {
-                    UIMessageTip.Show(String.Format("Save failed."), null, 3000, false);
+                    UIMessageTip.Show("Save failed.", null, 3000, false);
                 }
 
 
@@ -819,7 +818,7 @@ namespace PresenceLock
                         uicbDistance.SelectedIndex = rev_data[2];
                         uitbTimeout.Text = rev_data[4].ToString();
                         // Any nonzero byte turns the switch on.
-                        uiSWOnOff.Active = (rev_data[6] == 0 ? 0 : 1) != 0;
+                        uiSWOnOff.Active = rev_data[6] != 0;
 
                         // WalkAway
                         richTextWalkAway.Text = "";
@@ -830,7 +829,7 @@ namespace PresenceLock
                         int i = 8;
                         while (i < retValue)
                         {
-                            if (rev_data[i].Equals(0xFF))
+                            if (rev_data[i] == 0xFF)
                             {
                                 i++;
                                 break;
@@ -850,7 +849,7 @@ namespace PresenceLock
                         hidListWakeUp.Clear();
                         while (i < retValue)
                         {
-                            if (rev_data[i].Equals(0xFF))
+                            if (rev_data[i] == 0xFF)
                             {
                                 i++;
                                 break;
@@ -866,7 +865,6 @@ namespace PresenceLock
 
                         // i now points just past the second 0xFF.
                         uicbOS.SelectedIndex = rev_data[i];
-                        i++;
 
                         UIMessageTip.Show("Success");
 
@@ -1017,12 +1015,11 @@ namespace PresenceLock
             }
 
             USB.HYHID USBCommandProccess = new USB.HYHID();
-            int i = uicbOS.SelectedIndex;
-            int retValue = USBCommandProccess.SetOS(i);
+            int retValue = USBCommandProccess.SetOS(uicbOS.SelectedIndex);
 
             if (retValue == 0)
             {
-                UIMessageTip.Show(String.Format("Success"));
+                UIMessageTip.Show("Success");
             }
             else
             {

@@ -66,7 +66,7 @@ namespace PresenceLock
         private Sunny.UI.UISymbolButton uiBntLoadCfg;
         private Sunny.UI.UISymbolButton uiBntSaveCfg;
         private Sunny.UI.UISymbolButton uiBntGetCurrentCfg;
-        private Sunny.UI.UISymbolButton uiSymbolButton1;
+        private Sunny.UI.UISymbolButton uiBntWriteAllCfg;
         private Sunny.UI.UIStyleManager uiStyleManager1;
         private Label labOS;
         private Sunny.UI.UIComboBox uicbOS;
@@ -103,13 +103,13 @@ namespace PresenceLock
 
         }
 
-        private void loadData()
+        private void installKeyboardHook()
         {
             // Only one hook exists at a time, so a second call while capturing does nothing.
             if (_keyboardHook == null)
             {
                 _keyboardHook = new KeyboardHookLib();
-                _keyboardHook.InstallHook(this.KeyPress);
+                _keyboardHook.InstallHook(this.keyboardHook_KeyPress);
             }
         }
 
@@ -246,7 +246,7 @@ namespace PresenceLock
             return retValue;
         }
 
-        private void KeyPress(KeyboardHookLib.HookStruct hookStruct, out bool handle)
+        private void keyboardHook_KeyPress(KeyboardHookLib.HookStruct hookStruct, out bool handle)
         {
             // handle is set to true on every event, whether or not a key is recorded.
             handle = true;
@@ -336,11 +336,11 @@ namespace PresenceLock
             }
         }
 
-        private void checkBox1_CheckedChanged(object sender, EventArgs e)
+        private void cbWalkAway_CheckedChanged(object sender, EventArgs e)
         {
             // Unchecking the other box first fires its handler, which uninstalls the hook, and
-            // loadData below then installs a fresh one. In the other order, that handler would
-            // remove the hook just installed.
+            // installKeyboardHook below then installs a fresh one. In the other order, that handler
+            // would remove the hook just installed.
             if (cbWakeUp.Checked == true && cbWalkAway.Checked == true)
             {
                 cbWakeUp.Checked = false;
@@ -353,7 +353,7 @@ namespace PresenceLock
                 // Reset so that the first key after starting is always recorded, even when it
                 // matches the last key of the previous capture.
                 lastHidCode = -1;
-                loadData();
+                installKeyboardHook();
                 this.cbWalkAway.Focus();
             }
             else
@@ -368,19 +368,19 @@ namespace PresenceLock
             }
         }
 
-        private void richTextBox1_TextChanged(object sender, EventArgs e)
+        private void richTextWalkAway_TextChanged(object sender, EventArgs e)
         {
 
         }
 
-        private void richTextBox2_TextChanged(object sender, EventArgs e)
+        private void richTextWakeUp_TextChanged(object sender, EventArgs e)
         {
 
         }
 
         private void cbWakeUp_CheckedChanged(object sender, EventArgs e)
         {
-            // Same order as in checkBox1_CheckedChanged: uncheck the other box, whose handler
+            // Same order as in cbWalkAway_CheckedChanged: uncheck the other box, whose handler
             // drops the hook, before installing one here.
             if (cbWalkAway.Checked == true && cbWakeUp.Checked == true)
             {
@@ -392,7 +392,7 @@ namespace PresenceLock
             {
                 richTextWakeUp.Enabled = true;
                 lastHidCode = -1;
-                loadData();
+                installKeyboardHook();
                 this.cbWakeUp.Focus();
             }
             else
@@ -892,7 +892,7 @@ namespace PresenceLock
         /// wake-up keys. The first failure stops the sequence, so later settings are left as they
         /// were on the device. The five 200 ms pauses block the UI thread for about 1 s in total.
         /// </summary>
-        private void uiSymbolButton1_Click(object sender, EventArgs e)
+        private void uiBntWriteAllCfg_Click(object sender, EventArgs e)
         {
             int retValue;
             int state;
@@ -1076,7 +1076,7 @@ namespace PresenceLock
             this.uiBntLoadCfg = new Sunny.UI.UISymbolButton();
             this.uiBntSaveCfg = new Sunny.UI.UISymbolButton();
             this.uiBntGetCurrentCfg = new Sunny.UI.UISymbolButton();
-            this.uiSymbolButton1 = new Sunny.UI.UISymbolButton();
+            this.uiBntWriteAllCfg = new Sunny.UI.UISymbolButton();
             this.uiStyleManager1 = new Sunny.UI.UIStyleManager(this.components);
             this.labOS = new System.Windows.Forms.Label();
             this.uicbOS = new Sunny.UI.UIComboBox();
@@ -1111,7 +1111,7 @@ namespace PresenceLock
             this.richTextWalkAway.Size = new System.Drawing.Size(358, 59);
             this.richTextWalkAway.TabIndex = 9;
             this.richTextWalkAway.Text = "";
-            this.richTextWalkAway.TextChanged += new System.EventHandler(this.richTextBox1_TextChanged);
+            this.richTextWalkAway.TextChanged += new System.EventHandler(this.richTextWalkAway_TextChanged);
             // 
             // cbWalkAway
             // 
@@ -1123,7 +1123,7 @@ namespace PresenceLock
             this.cbWalkAway.TabIndex = 10;
             this.cbWalkAway.Text = "Start Capture Keys";
             this.cbWalkAway.UseVisualStyleBackColor = true;
-            this.cbWalkAway.CheckedChanged += new System.EventHandler(this.checkBox1_CheckedChanged);
+            this.cbWalkAway.CheckedChanged += new System.EventHandler(this.cbWalkAway_CheckedChanged);
             // 
             // cbWakeUp
             // 
@@ -1145,7 +1145,7 @@ namespace PresenceLock
             this.richTextWakeUp.Size = new System.Drawing.Size(358, 59);
             this.richTextWakeUp.TabIndex = 22;
             this.richTextWakeUp.Text = "";
-            this.richTextWakeUp.TextChanged += new System.EventHandler(this.richTextBox2_TextChanged);
+            this.richTextWakeUp.TextChanged += new System.EventHandler(this.richTextWakeUp_TextChanged);
             // 
             // label5
             // 
@@ -1394,21 +1394,21 @@ namespace PresenceLock
             this.uiBntGetCurrentCfg.TipsFont = new System.Drawing.Font("PMingLiU", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(136)));
             this.uiBntGetCurrentCfg.Click += new System.EventHandler(this.uiBntGetCurrentCfg_Click);
             // 
-            // uiSymbolButton1
+            // uiBntWriteAllCfg
             // 
-            this.uiSymbolButton1.Cursor = System.Windows.Forms.Cursors.Hand;
-            this.uiSymbolButton1.Font = new System.Drawing.Font("Segoe UI", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(136)));
-            this.uiSymbolButton1.Location = new System.Drawing.Point(227, 434);
-            this.uiSymbolButton1.MinimumSize = new System.Drawing.Size(1, 1);
-            this.uiSymbolButton1.Name = "uiSymbolButton1";
-            this.uiSymbolButton1.Size = new System.Drawing.Size(159, 27);
-            this.uiSymbolButton1.Symbol = 61465;
-            this.uiSymbolButton1.SymbolOffset = new System.Drawing.Point(0, 2);
-            this.uiSymbolButton1.SymbolSize = 26;
-            this.uiSymbolButton1.TabIndex = 49;
-            this.uiSymbolButton1.Text = "Write All Config     ";
-            this.uiSymbolButton1.TipsFont = new System.Drawing.Font("PMingLiU", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(136)));
-            this.uiSymbolButton1.Click += new System.EventHandler(this.uiSymbolButton1_Click);
+            this.uiBntWriteAllCfg.Cursor = System.Windows.Forms.Cursors.Hand;
+            this.uiBntWriteAllCfg.Font = new System.Drawing.Font("Segoe UI", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(136)));
+            this.uiBntWriteAllCfg.Location = new System.Drawing.Point(227, 434);
+            this.uiBntWriteAllCfg.MinimumSize = new System.Drawing.Size(1, 1);
+            this.uiBntWriteAllCfg.Name = "uiBntWriteAllCfg";
+            this.uiBntWriteAllCfg.Size = new System.Drawing.Size(159, 27);
+            this.uiBntWriteAllCfg.Symbol = 61465;
+            this.uiBntWriteAllCfg.SymbolOffset = new System.Drawing.Point(0, 2);
+            this.uiBntWriteAllCfg.SymbolSize = 26;
+            this.uiBntWriteAllCfg.TabIndex = 49;
+            this.uiBntWriteAllCfg.Text = "Write All Config     ";
+            this.uiBntWriteAllCfg.TipsFont = new System.Drawing.Font("PMingLiU", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(136)));
+            this.uiBntWriteAllCfg.Click += new System.EventHandler(this.uiBntWriteAllCfg_Click);
             // 
             // uiStyleManager1
             // 
@@ -1471,7 +1471,7 @@ namespace PresenceLock
             this.Controls.Add(this.uiBntOS);
             this.Controls.Add(this.uicbOS);
             this.Controls.Add(this.labOS);
-            this.Controls.Add(this.uiSymbolButton1);
+            this.Controls.Add(this.uiBntWriteAllCfg);
             this.Controls.Add(this.uiBntGetCurrentCfg);
             this.Controls.Add(this.uiBntSaveCfg);
             this.Controls.Add(this.uiBntLoadCfg);

@@ -5,7 +5,7 @@ namespace PresenceLock
     /// <summary>
     /// Scan code -> USB HID usage ID (keyboard page 0x07) for every key of a 104-key US keyboard.
     /// Keys are the set-1 scan codes a low-level keyboard hook reports, with 0x100 added for
-    /// extended keys, as Form1.KeyPress builds them.
+    /// extended keys, as Form1.keyboardHook_KeyPress builds them.
     /// </summary>
     public class HidConversion
     {

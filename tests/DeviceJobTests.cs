@@ -97,7 +97,7 @@ namespace PresenceLock.Tests
                 {
                     Assert.Equal("Please set the parameters first.", app.Click("uiBntOS"));
                     Assert.Equal("Please set the parameters first.", app.Click("uiBntDistance"));
-                    Assert.Equal("Please set the parameters first.", app.Click("uiSymbolButton1"));
+                    Assert.Equal("Please set the parameters first.", app.Click("uiBntWriteAllCfg"));
                 }
             });
         }
@@ -146,7 +146,7 @@ namespace PresenceLock.Tests
                     AppDriver.Press("q w");
                     app.Get<CheckBox>("cbWakeUp").Checked = true;
                     AppDriver.Press("e");
-                    Assert.Equal("Success", app.Click("uiSymbolButton1"));
+                    Assert.Equal("Success", app.Click("uiBntWriteAllCfg"));
                 }
                 using (AppDriver app = new AppDriver())
                 {
@@ -195,7 +195,7 @@ namespace PresenceLock.Tests
                         AppDriver.Press("a");
                         app.Get<CheckBox>("cbWakeUp").Checked = true;
                         AppDriver.Press("b");
-                        foreach (string button in new[] { "uiBntOnOff", "uiBntOS", "uiBntDistance", "uiBntTimeout", "uiBntWalkAway", "uiBntWakeUp", "uiBntGetCurrentCfg", "uiSymbolButton1" })
+                        foreach (string button in new[] { "uiBntOnOff", "uiBntOS", "uiBntDistance", "uiBntTimeout", "uiBntWalkAway", "uiBntWakeUp", "uiBntGetCurrentCfg", "uiBntWriteAllCfg" })
                         {
                             Assert.Equal("No USB device found.", app.Click(button));
                         }

@@ -805,7 +805,6 @@ namespace PresenceLock
                     if (USBCommandProccess.SendCommand(cmd, cmd.Length, out byte[] rev_data, out retValue) == false)
                     {
                         UIMessageTip.Show("Fail to send command to the device", null, 3000, false);
-                        USBCommandProccess.HY_CloseHID();
                         return;
                     }
 
@@ -875,13 +874,15 @@ namespace PresenceLock
                 {
                     UIMessageTip.Show("No USB device found.", null, 3000, false);
                 }
-                USBCommandProccess.HY_CloseHID();
 
             }
             catch (Exception)
             {
-                USBCommandProccess.HY_CloseHID();
                 UIMessageTip.Show("Get config failed.", null, 3000, false);
+            }
+            finally
+            {
+                USBCommandProccess.HY_CloseHID();
             }
         }
 
